@@ -116,6 +116,7 @@ public class S03TZi : MonoBehaviour
                     {
                         // This step turns the highlight over to part 01 and enables its collider
                         // for the final click.
+                        bJS02.GetComponent<BoxCollider>().enabled = false;
                         baoJianSun.transform.GetComponent<Animation>().Play("TZiZhuang02");
                         bJS01.GetComponent<BoxCollider>().enabled = true;
                         bJSFlash01.FlashingOn(Color.clear, Color.blue, 0.8f);
