@@ -30,7 +30,7 @@ public class Host
         {
             Console.WriteLine("the expiry notice covers Main: " + command + " refused");
         }
-        else if (command == "press" && name != null && (words.Length == 2 || int.TryParse(words[2], out _)))
+        else if (command == "press" && (words.Length == 2 || words.Length == 3 && int.TryParse(words[2], out _)))
         {
             Press(name, words.Skip(2).Select(w => (object)int.Parse(w)).ToArray());
         }

@@ -42,7 +42,7 @@ public static class Scenes
         "S01_BaoJianSun", "S10_ChaJian", "01_QuanYi", "02_GuanMaoYi", "03_QiaoTouAn", "04_BaXianZhuo", "05_YuanJiaoGui", "06_DingXiangGui",
     };
 
-    public static readonly string[] bedClips =
+    static readonly string[] bedClips =
     {
         "ChaiState", "AutoChai", "ZhuangState", "AutoZhuang", "Chai_1", "Chai_2", "Chai_3", "Zhuang_1", "Zhuang_2", "Zhuang_3",
     };
