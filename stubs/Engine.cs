@@ -266,16 +266,25 @@ namespace UnityEngine
     /// </summary>
     public static class PlayerPrefs
     {
-        static readonly Dictionary<string, string> values = new Dictionary<string, string>();
+        // Kept between runs, as the player keeps them: one file per user, outside the checkout.
+        static readonly string file = System.IO.Path.Combine(
+            Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "mortise-tenon", "PlayerPrefs.json");
+        static Dictionary<string, string> values;
 
-        public static string GetString(string key) => values.TryGetValue(key, out string value) ? value : string.Empty;
+        static Dictionary<string, string> Values => values ??= System.IO.File.Exists(file)
+            ? System.Text.Json.JsonSerializer.Deserialize<Dictionary<string, string>>(System.IO.File.ReadAllText(file))
+            : new Dictionary<string, string>();
+
+        public static string GetString(string key) => Values.TryGetValue(key, out string value) ? value : string.Empty;
 
         public static void SetString(string key, string value)
         {
-            values[key] = value;
+            Values[key] = value;
+            System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(file));
+            System.IO.File.WriteAllText(file, System.Text.Json.JsonSerializer.Serialize(Values));
         }
 
-        public static bool HasKey(string key) => values.ContainsKey(key);
+        public static bool HasKey(string key) => Values.ContainsKey(key);
     }
 
     public static class Input
