@@ -262,11 +262,10 @@ namespace UnityEngine
     }
 
     /// <summary>
-    /// Kept in memory for the run.
+    /// Kept between runs, as the player keeps them: one file per user, outside the checkout.
     /// </summary>
     public static class PlayerPrefs
     {
-        // Kept between runs, as the player keeps them: one file per user, outside the checkout.
         static readonly string file = System.IO.Path.Combine(
             Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "mortise-tenon", "PlayerPrefs.json");
         static Dictionary<string, string> values;
