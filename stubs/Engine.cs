@@ -267,7 +267,7 @@ namespace UnityEngine
     public static class PlayerPrefs
     {
         static readonly string file = System.IO.Path.Combine(
-            Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "mortise-tenon", "PlayerPrefs.json");
+            Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData, Environment.SpecialFolderOption.Create), "mortise-tenon", "PlayerPrefs.json");
         static Dictionary<string, string> values;
 
         static Dictionary<string, string> Values => values ??= System.IO.File.Exists(file)
