@@ -190,7 +190,7 @@ public class S04JiaTou : MonoBehaviour
                     biaoZhuT03.SetActive(true);
 
                     panelContent.sprite = sprite03;
-                    textName.text = "牙条";
+                    textName.text = "边抹";
                     panelContent.GetComponent<RectTransform>().sizeDelta = new Vector2(360f, 709f);
                     scrollBarValue.GetComponent<Scrollbar>().value = 1;
                 }

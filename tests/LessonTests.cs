@@ -90,7 +90,7 @@ public class LessonTests : Play
     [Theory]
     [InlineData("S02_ZhongJiao", new[] { "腿足", "牙条", "牙条" }, new[] { 600, 600, 600 })]
     [InlineData("S03_TZi", new[] { "横材", "竖材" }, new[] { 626, 626 })]
-    [InlineData("S04_JiaTou", new[] { "腿足", "牙条", "牙条" }, new[] { 709, 709, 709 })]
+    [InlineData("S04_JiaTou", new[] { "腿足", "牙条", "边抹" }, new[] { 709, 709, 709 })]
     [InlineData("S05_CuanBian", new[] { "抹头", "抹头", "大边", "大边", "穿带", "面心板" }, new[] { 709, 709, 709, 709, 709, 709 })]
     [InlineData("S06_YanDaiWo", new[] { "鹅脖", "扶手" }, new[] { 626, 626 })]
     [InlineData("S07_MenTou", new[] { "板1", "板2" }, new[] { 752, 602 })]
