@@ -153,13 +153,17 @@ public class S03TZi : MonoBehaviour
                         bJS02T.GetComponent<MeshRenderer>().material.color = new Color(0.58f, 0.58f, 0.58f, 0.15f);
                         biaoZhuT01.SetActive(true);
                         biaoZhuT02.SetActive(false);
+                        // Value 1 sends a bottom-to-top scrollbar back to the top when the pick
+                        // changes, so holding the button does not undo scrolling.
+                        if (panelContent.sprite != sprite01)
+                        {
+                            scrollBarValue.GetComponent<Scrollbar>().value = 1;
+                        }
                         panelContent.sprite = sprite01;
                         textName.text = "横材";
                         // Pages in this lesson use a 360×626 frame, taller than in S02ZhongJiao.
                         // Each sprite must fit this size.
                         panelContent.GetComponent<RectTransform>().sizeDelta = new Vector2(360, 626);
-                        // Value 1 sends a bottom-to-top scrollbar back to the top on every pick.
-                        scrollBarValue.GetComponent<Scrollbar>().value = 1;
                     }
                     if (hit.collider.gameObject.name == "SMJG02_YXTZS_ShuCai")          //右视图竖材
                     {
@@ -167,10 +171,13 @@ public class S03TZi : MonoBehaviour
                         bJS01T.GetComponent<MeshRenderer>().material.color = new Color(0.58f, 0.58f, 0.58f, 0.15f);
                         biaoZhuT01.SetActive(false);
                         biaoZhuT02.SetActive(true);
+                        if (panelContent.sprite != sprite02)
+                        {
+                            scrollBarValue.GetComponent<Scrollbar>().value = 1;
+                        }
                         panelContent.sprite = sprite02;
                         textName.text = "竖材";
                         panelContent.GetComponent<RectTransform>().sizeDelta = new Vector2(360, 626);
-                        scrollBarValue.GetComponent<Scrollbar>().value = 1;
                     }
                 }
             }

@@ -148,12 +148,17 @@ public class S04JiaTou : MonoBehaviour
                     biaoZhuT02.SetActive(false);
                     biaoZhuT03.SetActive(false);
 
+                    // The scrollbar value of 1 brings the description back to its starting scroll
+                    // position when the pick changes, so holding the button does not undo
+                    // scrolling.
+                    if (panelContent.sprite != sprite01)
+                    {
+                        scrollBarValue.GetComponent<Scrollbar>().value = 1;
+                    }
                     panelContent.sprite = sprite01;
                     textName.text = "腿足";
-                    // Each part resets the panel to the same size, and the scrollbar value of 1
-                    // brings the description back to its starting scroll position.
+                    // Each part resets the panel to the same size.
                     panelContent.GetComponent<RectTransform>().sizeDelta = new Vector2(360f, 709f);
-                    scrollBarValue.GetComponent<Scrollbar>().value = 1;
                 }
                     
 
@@ -170,10 +175,13 @@ public class S04JiaTou : MonoBehaviour
                     biaoZhuT02.SetActive(true);
                     biaoZhuT03.SetActive(false);
 
+                    if (panelContent.sprite != sprite02)
+                    {
+                        scrollBarValue.GetComponent<Scrollbar>().value = 1;
+                    }
                     panelContent.sprite = sprite02;
                     textName.text = "牙条";
                     panelContent.GetComponent<RectTransform>().sizeDelta = new Vector2(360f, 709f);
-                    scrollBarValue.GetComponent<Scrollbar>().value = 1;
                 }
 
                 if (hit.collider.gameObject.name == "SMJG03_JTS_BianMo")
@@ -189,10 +197,13 @@ public class S04JiaTou : MonoBehaviour
                     biaoZhuT02.SetActive(false);
                     biaoZhuT03.SetActive(true);
 
+                    if (panelContent.sprite != sprite03)
+                    {
+                        scrollBarValue.GetComponent<Scrollbar>().value = 1;
+                    }
                     panelContent.sprite = sprite03;
                     textName.text = "边抹";
                     panelContent.GetComponent<RectTransform>().sizeDelta = new Vector2(360f, 709f);
-                    scrollBarValue.GetComponent<Scrollbar>().value = 1;
                 }
             }
         }

@@ -240,14 +240,17 @@ public class S05CuanBuan : MonoBehaviour
                         biaoZhuT05.SetActive(false);
                         biaoZhuT06.SetActive(false);
 
+                        // Scrollbar value 1 scrolls the annotation panel back to the top only when
+                        // the selection changes, so holding the button does not undo scrolling.
+                        if (panelContent.sprite != sprite01)
+                        {
+                            scrollBarValue.GetComponent<Scrollbar>().value = 1;
+                        }
                         panelContent.sprite = sprite01;
                         textName.text = "抹头";
                         // The picture area is a fixed 360 by 709. A sprite with another aspect
                         // ratio would be stretched to fit.
                         panelContent.GetComponent<RectTransform>().sizeDelta = new Vector2(360, 709); //图片长度360宽709
-                        // Scrollbar value 1 scrolls the annotation panel back to the top whenever
-                        // the selection changes.
-                        scrollBarValue.GetComponent<Scrollbar>().value = 1;
                     }
 
                     if (hit.collider.gameObject.name == "SMJG02_ZBDCZB_MoTou")
@@ -266,10 +269,13 @@ public class S05CuanBuan : MonoBehaviour
                         biaoZhuT05.SetActive(false);
                         biaoZhuT06.SetActive(false);
 
+                        if (panelContent.sprite != sprite02)
+                        {
+                            scrollBarValue.GetComponent<Scrollbar>().value = 1;
+                        }
                         panelContent.sprite = sprite02;
                         textName.text = "抹头";
                         panelContent.GetComponent<RectTransform>().sizeDelta = new Vector2(360, 709);
-                        scrollBarValue.GetComponent<Scrollbar>().value = 1;
                     }
                     if (hit.collider.gameObject.name == "SMJG03_ZBDCZB_DaBianZuo")
                     {
@@ -287,10 +293,13 @@ public class S05CuanBuan : MonoBehaviour
                         biaoZhuT05.SetActive(false);
                         biaoZhuT06.SetActive(false);
 
+                        if (panelContent.sprite != sprite03)
+                        {
+                            scrollBarValue.GetComponent<Scrollbar>().value = 1;
+                        }
                         panelContent.sprite = sprite03;
                         textName.text = "大边";
                         panelContent.GetComponent<RectTransform>().sizeDelta = new Vector2(360, 709);
-                        scrollBarValue.GetComponent<Scrollbar>().value = 1;
                     }
                     if (hit.collider.gameObject.name == "SMJG04_ZBDCZB_DaBianYou")
                     {
@@ -308,10 +317,13 @@ public class S05CuanBuan : MonoBehaviour
                         biaoZhuT05.SetActive(false);
                         biaoZhuT06.SetActive(false);
 
+                        if (panelContent.sprite != sprite04)
+                        {
+                            scrollBarValue.GetComponent<Scrollbar>().value = 1;
+                        }
                         panelContent.sprite = sprite04;
                         textName.text = "大边";
                         panelContent.GetComponent<RectTransform>().sizeDelta = new Vector2(360, 709);
-                        scrollBarValue.GetComponent<Scrollbar>().value = 1;
                     }
                     if (hit.collider.gameObject.name == "SMJG05_ZBDCZB_ChuanDai")
                     {
@@ -329,10 +341,13 @@ public class S05CuanBuan : MonoBehaviour
                         biaoZhuT05.SetActive(true);
                         biaoZhuT06.SetActive(false);
 
+                        if (panelContent.sprite != sprite05)
+                        {
+                            scrollBarValue.GetComponent<Scrollbar>().value = 1;
+                        }
                         panelContent.sprite = sprite05;
                         textName.text = "穿带";
                         panelContent.GetComponent<RectTransform>().sizeDelta = new Vector2(360, 709);
-                        scrollBarValue.GetComponent<Scrollbar>().value = 1;
                     }
                     if (hit.collider.gameObject.name == "SMJG06_ZBDCZB_MianXinBan")
                     {
@@ -350,10 +365,13 @@ public class S05CuanBuan : MonoBehaviour
                         biaoZhuT05.SetActive(false);
                         biaoZhuT06.SetActive(true);
 
+                        if (panelContent.sprite != sprite06)
+                        {
+                            scrollBarValue.GetComponent<Scrollbar>().value = 1;
+                        }
                         panelContent.sprite = sprite06;
                         textName.text = "面心板";
                         panelContent.GetComponent<RectTransform>().sizeDelta = new Vector2(360, 709);
-                        scrollBarValue.GetComponent<Scrollbar>().value = 1;
                     }
                 }
 

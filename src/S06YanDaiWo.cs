@@ -76,12 +76,16 @@ public class S06YanDaiWo : MonoBehaviour
                     bJS02T.GetComponent<MeshRenderer>().material.color = new Color(0.58f, 0.58f, 0.58f, 0.15f);
                     biaoZhuT01.SetActive(true);
                     biaoZhuT02.SetActive(false);
+                    // The scrollbar value of 1 puts the view back at the top each time another
+                    // piece is picked, so holding the button does not undo scrolling.
+                    if (panelContent.sprite != sprite01)
+                    {
+                        scrollBarValue.GetComponent<Scrollbar>().value = 1;
+                    }
                     panelContent.sprite = sprite01;
                     textName.text = "鹅脖";
-                    // The panel height fits this piece's picture; the scrollbar value of 1 puts
-                    // the view back at the top each time a piece is picked.
+                    // The panel height fits this piece's picture.
                     panelContent.GetComponent<RectTransform>().sizeDelta = new Vector2(360, 626);
-                    scrollBarValue.GetComponent<Scrollbar>().value = 1;
                 }
                 else if (hit.collider.gameObject.name == "SMJG02_WYDGS_FuShou")
                 {
@@ -89,10 +93,13 @@ public class S06YanDaiWo : MonoBehaviour
                     bJS01T.GetComponent<MeshRenderer>().material.color = new Color(0.58f, 0.58f, 0.58f, 0.15f);
                     biaoZhuT01.SetActive(false);
                     biaoZhuT02.SetActive(true);
+                    if (panelContent.sprite != sprite02)
+                    {
+                        scrollBarValue.GetComponent<Scrollbar>().value = 1;
+                    }
                     panelContent.sprite = sprite02;
                     textName.text = "扶手";
                     panelContent.GetComponent<RectTransform>().sizeDelta = new Vector2(360, 626);
-                    scrollBarValue.GetComponent<Scrollbar>().value = 1;
                 }
             }
         }

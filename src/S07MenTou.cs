@@ -69,12 +69,16 @@ public class S07MenTou : MonoBehaviour
                     bJS02T.GetComponent<MeshRenderer>().material.color = new Color(0.58f, 0.58f, 0.58f, 0.15f);
                     biaoZhuT01.SetActive(true);
                     biaoZhuT02.SetActive(false);
+                    // The scrollbar value of 1 goes back to the top when the board picked changes,
+                    // so holding the button does not undo scrolling.
+                    if (panelContent.sprite != sprite01)
+                    {
+                        scrollBarValue.GetComponent<Scrollbar>().value = 1;
+                    }
                     panelContent.sprite = sprite01;
                     textName.text = "板1";
-                    // Each board has its own panel height (752 here, 602 below) to match its
-                    // picture; the scrollbar value of 1 goes back to the top.
+                    // Each board has its own panel height (752 here, 602 below) to match its picture.
                     panelContent.GetComponent<RectTransform>().sizeDelta = new Vector2(360, 752);
-                    scrollBarValue.GetComponent<Scrollbar>().value = 1;
                 }
                 else if (hit.collider.gameObject.name == "SMJG02_MTS_Ban2")
                 {
@@ -82,10 +86,13 @@ public class S07MenTou : MonoBehaviour
                     bJS01T.GetComponent<MeshRenderer>().material.color = new Color(0.58f, 0.58f, 0.58f, 0.15f);
                     biaoZhuT01.SetActive(false);
                     biaoZhuT02.SetActive(true);
+                    if (panelContent.sprite != sprite02)
+                    {
+                        scrollBarValue.GetComponent<Scrollbar>().value = 1;
+                    }
                     panelContent.sprite = sprite02;
                     textName.text = "板2";
                     panelContent.GetComponent<RectTransform>().sizeDelta = new Vector2(360, 602);
-                    scrollBarValue.GetComponent<Scrollbar>().value = 1;
                 }
             }
         }

@@ -69,12 +69,16 @@ public class S08MaQiao : MonoBehaviour
                     bJS02T.GetComponent<MeshRenderer>().material.color = new Color(0.58f, 0.58f, 0.58f, 0.15f);
                     biaoZhuT01.SetActive(true);
                     biaoZhuT02.SetActive(false);
+                    // The scrollbar value of 1 goes back to the top when the piece picked changes,
+                    // so holding the button does not undo scrolling.
+                    if (panelContent.sprite != sprite01)
+                    {
+                        scrollBarValue.GetComponent<Scrollbar>().value = 1;
+                    }
                     panelContent.sprite = sprite01;
                     textName.text = "侧面围子";
-                    // The panel heights (851 here, 783 below) match each picture; the scrollbar
-                    // value of 1 goes back to the top.
+                    // The panel heights (851 here, 783 below) match each picture.
                     panelContent.GetComponent<RectTransform>().sizeDelta = new Vector2(360, 851);
-                    scrollBarValue.GetComponent<Scrollbar>().value = 1;
                 }
                 else if (hit.collider.gameObject.name == "SMJG02_ZMQ_MoTou")
                 {
@@ -82,10 +86,13 @@ public class S08MaQiao : MonoBehaviour
                     bJS01T.GetComponent<MeshRenderer>().material.color = new Color(0.58f, 0.58f, 0.58f, 0.15f);
                     biaoZhuT01.SetActive(false);
                     biaoZhuT02.SetActive(true);
+                    if (panelContent.sprite != sprite02)
+                    {
+                        scrollBarValue.GetComponent<Scrollbar>().value = 1;
+                    }
                     panelContent.sprite = sprite02;
                     textName.text = "抹头";
                     panelContent.GetComponent<RectTransform>().sizeDelta = new Vector2(360, 783);
-                    scrollBarValue.GetComponent<Scrollbar>().value = 1;
                 }
             }
         }

@@ -129,12 +129,16 @@ public class S09QieDing : MonoBehaviour {
                     biaoZhuT02.SetActive(false);
                     biaoZhuT03.SetActive(false);
 
+                    // Sets the scroll position to 1 each time another piece is picked, so holding
+                    // the button does not undo scrolling.
+                    if (panelContent.sprite != sprite01)
+                    {
+                        scrollBarValue.GetComponent<Scrollbar>().value = 1;
+                    }
                     panelContent.sprite = sprite01;
                     textName.text = "楔钉";
                     // Every piece uses the same panel size, 360 by 783.
                     panelContent.GetComponent<RectTransform>().sizeDelta=new Vector2(360, 783);
-                    // Sets the scroll position to 1 each time a piece is picked.
-                    scrollBarValue.GetComponent<Scrollbar>().value = 1;
                 }
                 if (hit.collider.gameObject.name == "SMJG02_QDS_HuXingWanCai1")
                 {
@@ -145,10 +149,13 @@ public class S09QieDing : MonoBehaviour {
                     biaoZhuT02.SetActive(true);
                     biaoZhuT03.SetActive(false);
 
+                    if (panelContent.sprite != sprite02)
+                    {
+                        scrollBarValue.GetComponent<Scrollbar>().value = 1;
+                    }
                     panelContent.sprite = sprite02;
                     textName.text = "弧形弯材1";
                     panelContent.GetComponent<RectTransform>().sizeDelta = new Vector2(360, 783);
-                    scrollBarValue.GetComponent<Scrollbar>().value = 1;
                 }
                 if (hit.collider.gameObject.name == "SMJG03_QDS_HuXingWanCai2")
                 {
@@ -159,10 +166,13 @@ public class S09QieDing : MonoBehaviour {
                     biaoZhuT02.SetActive(false);
                     biaoZhuT03.SetActive(true);
 
+                    if (panelContent.sprite != sprite03)
+                    {
+                        scrollBarValue.GetComponent<Scrollbar>().value = 1;
+                    }
                     panelContent.sprite = sprite03;
                     textName.text = "弧形弯材2";
                     panelContent.GetComponent<RectTransform>().sizeDelta = new Vector2(360, 783);
-                    scrollBarValue.GetComponent<Scrollbar>().value = 1;
                 }
             }
         }

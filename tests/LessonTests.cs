@@ -103,14 +103,21 @@ public class LessonTests : Play
         Assert.Null(Obj("baoJianSun"));
         for (int i = 0; i < lesson.parts.Length; i++)
         {
-            Engine.objects.Find(o => o.name == "scrollBarValue").GetComponent<Scrollbar>().value = 0;
+            Scrollbar bar = Engine.objects.Find(o => o.name == "scrollBarValue").GetComponent<Scrollbar>();
+            bar.value = 0;
             Do("click " + lesson.parts[i]);
             Assert.Equal(lesson.parts.Select((_, j) => j == i ? 1f : 0.15f), lesson.parts.Select(part => Obj(part).GetComponent<MeshRenderer>().material.color.a));
             Assert.Equal(lesson.parts.Select((_, j) => j == i), Labels(lesson, "biaoZhuT"));
             Assert.Equal(names[i], Obj("textName").GetComponent<Text>().text);
             Assert.Equal("sprite" + Number(i), Obj("panelContent").GetComponent<Image>().sprite.name);
             Assert.Equal(new Vector2(360, heights[i]), Obj("panelContent").GetComponent<RectTransform>().sizeDelta);
-            Assert.Equal(1, Obj("scrollBarValue").GetComponent<Scrollbar>().value);
+            Assert.Equal(1, bar.value);
+            // Dragging the page's scrollbar with the button held over the same part keeps the page where it is.
+            bar.value = 0.5f;
+            Input.mouseHeld = true;
+            host.Wait(0.2);
+            Input.mouseHeld = false;
+            Assert.Equal(0.5f, bar.value);
         }
         Do("press Hit06CloseZhiShiDian");
         Assert.Null(Obj("zhiShiDian"));
