@@ -353,6 +353,7 @@ public class S02ZhongJiao : MonoBehaviour
         target.enabled = false;
         baoJianSun.SetActive(false);
         BaoJianSunT.SetActive(true);
+        BiaoZhuF();
         isShouChai = false;
         isShouZhuang = false;
         isBuJian = true;

@@ -281,6 +281,7 @@ public class S03TZi : MonoBehaviour
         target.enabled = false;
         baoJianSun.SetActive(false);
         BaoJianSunT.SetActive(true);
+        BiaoZhuF();
         isShouChai = false;
         isShouZhuang = false;
         isBuJian = true;

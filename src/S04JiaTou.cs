@@ -335,6 +335,7 @@ public class S04JiaTou : MonoBehaviour
         // and flashes are left in whatever state they had.
         baoJianSun.SetActive(false);
         BaoJianSunT.SetActive(true);
+        BiaoZhuF();
 
         isShouChai = false;
         isShouZhuang = false;

@@ -529,6 +529,7 @@ public class S05CuanBuan : MonoBehaviour
         target.enabled = false;
         baoJianSun.SetActive(false);
         BaoJianSunT.SetActive(true);
+        BiaoZhuF();
 
         isShouChai = false;
         isShouZhuang = false;

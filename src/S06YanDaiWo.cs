@@ -186,6 +186,7 @@ public class S06YanDaiWo : MonoBehaviour
         target.enabled = false;
         baoJianSun.SetActive(false);
         BaoJianSunT.SetActive(true);
+        BiaoZhuF();
         isShouChai = false;
         isShouZhuang = false;
         isBuJian = true;

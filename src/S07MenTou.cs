@@ -176,6 +176,7 @@ public class S07MenTou : MonoBehaviour
         target.enabled = false;
         baoJianSun.SetActive(false);
         BaoJianSunT.SetActive(true);
+        BiaoZhuF();
         isShouChai = false;
         isShouZhuang = false;
         isBuJian = true;

@@ -284,6 +284,7 @@ public class S09QieDing : MonoBehaviour {
         target.enabled = false;
         baoJianSun.SetActive(false);
         BaoJianSunT.SetActive(true);
+        BiaoZhuF();
         isShouChai = false;
         isShouZhuang = false;
         isBuJian = true;
