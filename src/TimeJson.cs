@@ -156,28 +156,34 @@ public class TimeJson : MonoBehaviour
     /// </summary>
     void DetermineTheTime()
     {
-        // Index 0 is the running total and index 1 the largest total seen at a check. For example,
-        // with 4.5 in [0] and 3.0 in [1], [1] becomes 4.5.
+        // Index 0 is the running total of the session that just ended and index 1 the largest
+        // such total seen at a check. For example, with 4.5 in [0] and 3.0 in [1], [1] becomes
+        // 4.5. [0] then starts again from 0 for the next session.
         if (autoChaiTime[0] >= autoChaiTime[1])
         {
             autoChaiTime[1] = autoChaiTime[0];
         }
+        autoChaiTime[0] = 0;
         if (autoZhuangTime[0] >= autoZhuangTime[1])
         {
             autoZhuangTime[1] = autoZhuangTime[0];
         }
+        autoZhuangTime[0] = 0;
         if (manualChaiTime[0] >= manualChaiTime[1])
         {
             manualChaiTime[1] = manualChaiTime[0];
         }
+        manualChaiTime[0] = 0;
         if (manualZhuangTime[0] >= manualZhuangTime[1])
         {
             manualZhuangTime[1] = manualZhuangTime[0];
         }
+        manualZhuangTime[0] = 0;
         if (partsShowTime[0] >= partsShowTime[1])
         {
             partsShowTime[1] = partsShowTime[0];
         }
+        partsShowTime[0] = 0;
     }
 
     /// <summary>

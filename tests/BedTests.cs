@@ -107,11 +107,14 @@ public class BedTests : Play
     }
 
     [Fact]
-    public void Timing_counts_only_the_chosen_mode_and_sends_the_five_times()
+    public void Timing_counts_only_the_chosen_mode_and_sends_the_longest_run_of_each()
     {
         Do("load 07_JiaZiChuang", "press ClickButton 0");
         host.Wait(2);
         Do("press ClickButton 4");
+        host.Wait(1);
+        // A shorter second run of the same mode: the longest run is sent, not the sum.
+        Do("press ClickButton 0");
         host.Wait(1);
         Do("press SaveDataToJson");
         JsonData sent = Sent();
