@@ -128,8 +128,9 @@ public class CallAnim_JiaZiChuang : MonoBehaviour
         else
         {
             clickBtnTsInfor.SetActive(true);
-            // Started by name so it can be found again by name. Repeated clicks start overlapping
-            // timers.
+            // Started by name so it can be found again by name: a repeated click stops the older
+            // timer, so the hint shows for three seconds after the last click.
+            StopCoroutine("ClickBtnTsInforClose");
             StartCoroutine("ClickBtnTsInforClose");
         }
     }
@@ -145,6 +146,7 @@ public class CallAnim_JiaZiChuang : MonoBehaviour
         else
         {
             clickBtnTsInfor.SetActive(true);
+            StopCoroutine("ClickBtnTsInforClose");
             StartCoroutine("ClickBtnTsInforClose");
         }
     }
@@ -174,6 +176,7 @@ public class CallAnim_JiaZiChuang : MonoBehaviour
         else
         {
             clickBtnTsInfor.SetActive(true);
+            StopCoroutine("ClickBtnTsInforClose");
             StartCoroutine("ClickBtnTsInforClose");
         }
     }
@@ -240,6 +243,7 @@ public class CallAnim_JiaZiChuang : MonoBehaviour
         else
         {
             clickBtnTsInfor.SetActive(true);
+            StopCoroutine("ClickBtnTsInforClose");
             StartCoroutine("ClickBtnTsInforClose");
 
         }
@@ -349,6 +353,7 @@ public class CallAnim_JiaZiChuang : MonoBehaviour
         else
         {
             clickBtnTsInfor.SetActive(true);
+            StopCoroutine("ClickBtnTsInforClose");
             StartCoroutine("ClickBtnTsInforClose");
 
 

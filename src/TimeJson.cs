@@ -216,7 +216,8 @@ public class TimeJson : MonoBehaviour
             // Shown when an animation is still playing, and hidden again after 3 seconds by the
             // coroutine.
             panel_TsInfor.SetActive(true);
-            StartCoroutine(ClosePanel_TsInfor());
+            StopCoroutine("ClosePanel_TsInfor");
+            StartCoroutine("ClosePanel_TsInfor");
         }
     }
 
