@@ -318,6 +318,7 @@ public class CallAnim_JiaZiChuang : MonoBehaviour
         if (IsAnimPlaying())
         {
             partsShowState = true;
+            isShowAnim = true;
             manualZhuang = false;
             manualChai = false;
             jiaZiChuang_Modle.SetActive(false);
@@ -376,8 +377,9 @@ public class CallAnim_JiaZiChuang : MonoBehaviour
                 if (ShowCycleCickName(hit.collider.gameObject, 0, nameArray.Length - 1))
                 {
                     IsPartsShow(hit.collider.gameObject);
-                    // The Show model's AutoChai clip plays only on the first picked part. After
-                    // that, clicks only change the highlight.
+                    // The Show model's AutoChai clip plays only on the first part picked since the
+                    // parts button put the model back in ChaiState. After that, clicks only change
+                    // the highlight.
                     if (isShowAnim)
                     {
                         jiaZiChuang_Modle_Show.GetComponent<Animation>().Play("AutoChai");

@@ -93,6 +93,12 @@ public class BedTests : Play
         Assert.All(Enumerable.Range(0, 21), i => Assert.All(Obj(Part(i)).GetComponent<MeshRenderer>().materials,
             m => Assert.Equal(i == 7 ? 1f : 0.15f, m.color.a)));
         Assert.Equal(new[] { Part(7) + "_BiaoZhu" }, Engine.objects.Where(o => o.name.EndsWith("_BiaoZhu") && o.activeInHierarchy).Select(o => o.name));
+        // Coming back to parts show starts again from the assembled pose, and the first pick takes it apart.
+        host.Wait(6);
+        Do("press ManualPartsShowBtn");
+        host.Wait(1);
+        Do("click " + Part(3));
+        Assert.Equal("AutoChai", Playing(show));
     }
 
     [Fact]
