@@ -188,6 +188,7 @@ public class S02ZhongJiao : MonoBehaviour
                 if(Input.GetMouseButton(0))
                 {
                     zhiShiDian.SetActive(true);
+                    Sprite page = panelContent.sprite;
 
                     if (hit.collider.gameObject.name == "SMJG01_ZTS_ShuFangCai")         //正投影竖放材——腿足
                     {
@@ -200,13 +201,6 @@ public class S02ZhongJiao : MonoBehaviour
                         biaoZhuT01.SetActive(true);
                         biaoZhuT02.SetActive(false);
                         biaoZhuT03.SetActive(false);
-                        // Value 1 puts the handle at the high end, which for a bottom-to-top
-                        // scrollbar means a newly picked page starts at its top. It is set only
-                        // when the page changes, so holding the button does not undo scrolling.
-                        if (panelContent.sprite != sprite01)
-                        {
-                            scrollBarValue.GetComponent<Scrollbar>().value = 1;
-                        }
                         panelContent.sprite = sprite01;
                         textName.text = "腿足";
                         // The content image is reset to 360×600 on each pick, so every info page
@@ -221,10 +215,6 @@ public class S02ZhongJiao : MonoBehaviour
                         biaoZhuT01.SetActive(false);
                         biaoZhuT02.SetActive(true);
                         biaoZhuT03.SetActive(false);
-                        if (panelContent.sprite != sprite02)
-                        {
-                            scrollBarValue.GetComponent<Scrollbar>().value = 1;
-                        }
                         panelContent.sprite = sprite02;
                         textName.text = "牙条";
                         panelContent.GetComponent<RectTransform>().sizeDelta = new Vector2(360, 600);
@@ -237,13 +227,16 @@ public class S02ZhongJiao : MonoBehaviour
                         biaoZhuT01.SetActive(false);
                         biaoZhuT02.SetActive(false);
                         biaoZhuT03.SetActive(true);
-                        if (panelContent.sprite != sprite03)
-                        {
-                            scrollBarValue.GetComponent<Scrollbar>().value = 1;
-                        }
                         panelContent.sprite = sprite03;
                         textName.text = "牙条";
                         panelContent.GetComponent<RectTransform>().sizeDelta = new Vector2(360, 600);
+                    }
+                    // Value 1 puts the handle at the high end, which for a bottom-to-top
+                    // scrollbar means a newly picked page starts at its top. It is set only
+                    // when the page changes, so holding the button does not undo scrolling.
+                    if (panelContent.sprite != page)
+                    {
+                        scrollBarValue.GetComponent<Scrollbar>().value = 1;
                     }
                 }
             }

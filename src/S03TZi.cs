@@ -144,6 +144,7 @@ public class S03TZi : MonoBehaviour
                 if(Input.GetMouseButton(0))
                 {
                     zhiShiDian.SetActive(true);
+                    Sprite page = panelContent.sprite;
 
                     if (hit.collider.gameObject.name == "SMJG01_YXTZS_HengCai")         //正投影横材
                     {
@@ -153,12 +154,6 @@ public class S03TZi : MonoBehaviour
                         bJS02T.GetComponent<MeshRenderer>().material.color = new Color(0.58f, 0.58f, 0.58f, 0.15f);
                         biaoZhuT01.SetActive(true);
                         biaoZhuT02.SetActive(false);
-                        // Value 1 sends a bottom-to-top scrollbar back to the top when the pick
-                        // changes, so holding the button does not undo scrolling.
-                        if (panelContent.sprite != sprite01)
-                        {
-                            scrollBarValue.GetComponent<Scrollbar>().value = 1;
-                        }
                         panelContent.sprite = sprite01;
                         textName.text = "横材";
                         // Pages in this lesson use a 360×626 frame, taller than in S02ZhongJiao.
@@ -171,13 +166,15 @@ public class S03TZi : MonoBehaviour
                         bJS01T.GetComponent<MeshRenderer>().material.color = new Color(0.58f, 0.58f, 0.58f, 0.15f);
                         biaoZhuT01.SetActive(false);
                         biaoZhuT02.SetActive(true);
-                        if (panelContent.sprite != sprite02)
-                        {
-                            scrollBarValue.GetComponent<Scrollbar>().value = 1;
-                        }
                         panelContent.sprite = sprite02;
                         textName.text = "竖材";
                         panelContent.GetComponent<RectTransform>().sizeDelta = new Vector2(360, 626);
+                    }
+                    // Value 1 sends a bottom-to-top scrollbar back to the top when the pick
+                    // changes, so holding the button does not undo scrolling.
+                    if (panelContent.sprite != page)
+                    {
+                        scrollBarValue.GetComponent<Scrollbar>().value = 1;
                     }
                 }
             }

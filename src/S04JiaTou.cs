@@ -133,6 +133,7 @@ public class S04JiaTou : MonoBehaviour
             if (isBuJian && Input.GetMouseButton(0))
             {
                 zhiShiDian.SetActive (true);
+                Sprite page = panelContent.sprite;
                 if (hit.collider.gameObject.name == "SMJG01_JTS_TiuiZu")
                 {
                     // Only the selected shadow part stays opaque; the other two drop to alpha 0.15
@@ -148,13 +149,6 @@ public class S04JiaTou : MonoBehaviour
                     biaoZhuT02.SetActive(false);
                     biaoZhuT03.SetActive(false);
 
-                    // The scrollbar value of 1 brings the description back to its starting scroll
-                    // position when the pick changes, so holding the button does not undo
-                    // scrolling.
-                    if (panelContent.sprite != sprite01)
-                    {
-                        scrollBarValue.GetComponent<Scrollbar>().value = 1;
-                    }
                     panelContent.sprite = sprite01;
                     textName.text = "腿足";
                     // Each part resets the panel to the same size.
@@ -175,10 +169,6 @@ public class S04JiaTou : MonoBehaviour
                     biaoZhuT02.SetActive(true);
                     biaoZhuT03.SetActive(false);
 
-                    if (panelContent.sprite != sprite02)
-                    {
-                        scrollBarValue.GetComponent<Scrollbar>().value = 1;
-                    }
                     panelContent.sprite = sprite02;
                     textName.text = "牙条";
                     panelContent.GetComponent<RectTransform>().sizeDelta = new Vector2(360f, 709f);
@@ -197,13 +187,15 @@ public class S04JiaTou : MonoBehaviour
                     biaoZhuT02.SetActive(false);
                     biaoZhuT03.SetActive(true);
 
-                    if (panelContent.sprite != sprite03)
-                    {
-                        scrollBarValue.GetComponent<Scrollbar>().value = 1;
-                    }
                     panelContent.sprite = sprite03;
                     textName.text = "边抹";
                     panelContent.GetComponent<RectTransform>().sizeDelta = new Vector2(360f, 709f);
+                }
+                // The scrollbar value of 1 brings the description back to its starting scroll
+                // position when the pick changes, so holding the button does not undo scrolling.
+                if (panelContent.sprite != page)
+                {
+                    scrollBarValue.GetComponent<Scrollbar>().value = 1;
                 }
             }
         }

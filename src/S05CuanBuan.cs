@@ -217,6 +217,7 @@ public class S05CuanBuan : MonoBehaviour
                 if (Input.GetMouseButton(0))//按住鼠标左键
                 {
                     zhiShiDian.SetActive(true);
+                    Sprite page = panelContent.sprite;
 
                     // Only the six part names below react; any other hit leaves the last selection
                     // on screen. Parts 01 and 02 share one display name, and so do 03 and 04, so
@@ -240,12 +241,6 @@ public class S05CuanBuan : MonoBehaviour
                         biaoZhuT05.SetActive(false);
                         biaoZhuT06.SetActive(false);
 
-                        // Scrollbar value 1 scrolls the annotation panel back to the top only when
-                        // the selection changes, so holding the button does not undo scrolling.
-                        if (panelContent.sprite != sprite01)
-                        {
-                            scrollBarValue.GetComponent<Scrollbar>().value = 1;
-                        }
                         panelContent.sprite = sprite01;
                         textName.text = "抹头";
                         // The picture area is a fixed 360 by 709. A sprite with another aspect
@@ -269,10 +264,6 @@ public class S05CuanBuan : MonoBehaviour
                         biaoZhuT05.SetActive(false);
                         biaoZhuT06.SetActive(false);
 
-                        if (panelContent.sprite != sprite02)
-                        {
-                            scrollBarValue.GetComponent<Scrollbar>().value = 1;
-                        }
                         panelContent.sprite = sprite02;
                         textName.text = "抹头";
                         panelContent.GetComponent<RectTransform>().sizeDelta = new Vector2(360, 709);
@@ -293,10 +284,6 @@ public class S05CuanBuan : MonoBehaviour
                         biaoZhuT05.SetActive(false);
                         biaoZhuT06.SetActive(false);
 
-                        if (panelContent.sprite != sprite03)
-                        {
-                            scrollBarValue.GetComponent<Scrollbar>().value = 1;
-                        }
                         panelContent.sprite = sprite03;
                         textName.text = "大边";
                         panelContent.GetComponent<RectTransform>().sizeDelta = new Vector2(360, 709);
@@ -317,10 +304,6 @@ public class S05CuanBuan : MonoBehaviour
                         biaoZhuT05.SetActive(false);
                         biaoZhuT06.SetActive(false);
 
-                        if (panelContent.sprite != sprite04)
-                        {
-                            scrollBarValue.GetComponent<Scrollbar>().value = 1;
-                        }
                         panelContent.sprite = sprite04;
                         textName.text = "大边";
                         panelContent.GetComponent<RectTransform>().sizeDelta = new Vector2(360, 709);
@@ -341,10 +324,6 @@ public class S05CuanBuan : MonoBehaviour
                         biaoZhuT05.SetActive(true);
                         biaoZhuT06.SetActive(false);
 
-                        if (panelContent.sprite != sprite05)
-                        {
-                            scrollBarValue.GetComponent<Scrollbar>().value = 1;
-                        }
                         panelContent.sprite = sprite05;
                         textName.text = "穿带";
                         panelContent.GetComponent<RectTransform>().sizeDelta = new Vector2(360, 709);
@@ -365,13 +344,15 @@ public class S05CuanBuan : MonoBehaviour
                         biaoZhuT05.SetActive(false);
                         biaoZhuT06.SetActive(true);
 
-                        if (panelContent.sprite != sprite06)
-                        {
-                            scrollBarValue.GetComponent<Scrollbar>().value = 1;
-                        }
                         panelContent.sprite = sprite06;
                         textName.text = "面心板";
                         panelContent.GetComponent<RectTransform>().sizeDelta = new Vector2(360, 709);
+                    }
+                    // Scrollbar value 1 scrolls the annotation panel back to the top only when
+                    // the selection changes, so holding the button does not undo scrolling.
+                    if (panelContent.sprite != page)
+                    {
+                        scrollBarValue.GetComponent<Scrollbar>().value = 1;
                     }
                 }
 

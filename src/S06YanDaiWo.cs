@@ -68,6 +68,7 @@ public class S06YanDaiWo : MonoBehaviour
             if (isBuJian == true && Input.GetMouseButton(0))
             {
                 zhiShiDian.SetActive(true);
+                Sprite page = panelContent.sprite;
                 if (hit.collider.gameObject.name == "SMJG01_WYDGS_EBo")
                 {
                     // The selected piece is drawn opaque and the other fades to alpha 0.15, both
@@ -76,12 +77,6 @@ public class S06YanDaiWo : MonoBehaviour
                     bJS02T.GetComponent<MeshRenderer>().material.color = new Color(0.58f, 0.58f, 0.58f, 0.15f);
                     biaoZhuT01.SetActive(true);
                     biaoZhuT02.SetActive(false);
-                    // The scrollbar value of 1 puts the view back at the top each time another
-                    // piece is picked, so holding the button does not undo scrolling.
-                    if (panelContent.sprite != sprite01)
-                    {
-                        scrollBarValue.GetComponent<Scrollbar>().value = 1;
-                    }
                     panelContent.sprite = sprite01;
                     textName.text = "鹅脖";
                     // The panel height fits this piece's picture.
@@ -93,13 +88,15 @@ public class S06YanDaiWo : MonoBehaviour
                     bJS01T.GetComponent<MeshRenderer>().material.color = new Color(0.58f, 0.58f, 0.58f, 0.15f);
                     biaoZhuT01.SetActive(false);
                     biaoZhuT02.SetActive(true);
-                    if (panelContent.sprite != sprite02)
-                    {
-                        scrollBarValue.GetComponent<Scrollbar>().value = 1;
-                    }
                     panelContent.sprite = sprite02;
                     textName.text = "扶手";
                     panelContent.GetComponent<RectTransform>().sizeDelta = new Vector2(360, 626);
+                }
+                // The scrollbar value of 1 puts the view back at the top each time another
+                // piece is picked, so holding the button does not undo scrolling.
+                if (panelContent.sprite != page)
+                {
+                    scrollBarValue.GetComponent<Scrollbar>().value = 1;
                 }
             }
         }

@@ -62,6 +62,7 @@ public class S08MaQiao : MonoBehaviour
             if (isBuJian == true && Input.GetMouseButton(0))
             {
                 zhiShiDian.SetActive(true);
+                Sprite page = panelContent.sprite;
                 if (hit.collider.gameObject.name == "SMJG01_ZMQ_CeMianWeZi")
                 {
                     // The clicked piece is made opaque and the other fades to alpha 0.15.
@@ -69,12 +70,6 @@ public class S08MaQiao : MonoBehaviour
                     bJS02T.GetComponent<MeshRenderer>().material.color = new Color(0.58f, 0.58f, 0.58f, 0.15f);
                     biaoZhuT01.SetActive(true);
                     biaoZhuT02.SetActive(false);
-                    // The scrollbar value of 1 goes back to the top when the piece picked changes,
-                    // so holding the button does not undo scrolling.
-                    if (panelContent.sprite != sprite01)
-                    {
-                        scrollBarValue.GetComponent<Scrollbar>().value = 1;
-                    }
                     panelContent.sprite = sprite01;
                     textName.text = "侧面围子";
                     // The panel heights (851 here, 783 below) match each picture.
@@ -86,13 +81,15 @@ public class S08MaQiao : MonoBehaviour
                     bJS01T.GetComponent<MeshRenderer>().material.color = new Color(0.58f, 0.58f, 0.58f, 0.15f);
                     biaoZhuT01.SetActive(false);
                     biaoZhuT02.SetActive(true);
-                    if (panelContent.sprite != sprite02)
-                    {
-                        scrollBarValue.GetComponent<Scrollbar>().value = 1;
-                    }
                     panelContent.sprite = sprite02;
                     textName.text = "抹头";
                     panelContent.GetComponent<RectTransform>().sizeDelta = new Vector2(360, 783);
+                }
+                // The scrollbar value of 1 goes back to the top when the piece picked changes,
+                // so holding the button does not undo scrolling.
+                if (panelContent.sprite != page)
+                {
+                    scrollBarValue.GetComponent<Scrollbar>().value = 1;
                 }
             }
         }

@@ -118,6 +118,7 @@ public class S09QieDing : MonoBehaviour {
             if (isBuJian && Input.GetMouseButton(0))
             {
                 zhiShiDian.SetActive(true);
+                Sprite page = panelContent.sprite;
                 if(hit.collider.gameObject.name== "SMJG01_QDS_QieDing")
                 {
                     // The chosen piece is drawn opaque (alpha 1) and the other two at alpha 0.15.
@@ -129,12 +130,6 @@ public class S09QieDing : MonoBehaviour {
                     biaoZhuT02.SetActive(false);
                     biaoZhuT03.SetActive(false);
 
-                    // Sets the scroll position to 1 each time another piece is picked, so holding
-                    // the button does not undo scrolling.
-                    if (panelContent.sprite != sprite01)
-                    {
-                        scrollBarValue.GetComponent<Scrollbar>().value = 1;
-                    }
                     panelContent.sprite = sprite01;
                     textName.text = "楔钉";
                     // Every piece uses the same panel size, 360 by 783.
@@ -149,10 +144,6 @@ public class S09QieDing : MonoBehaviour {
                     biaoZhuT02.SetActive(true);
                     biaoZhuT03.SetActive(false);
 
-                    if (panelContent.sprite != sprite02)
-                    {
-                        scrollBarValue.GetComponent<Scrollbar>().value = 1;
-                    }
                     panelContent.sprite = sprite02;
                     textName.text = "弧形弯材1";
                     panelContent.GetComponent<RectTransform>().sizeDelta = new Vector2(360, 783);
@@ -166,13 +157,15 @@ public class S09QieDing : MonoBehaviour {
                     biaoZhuT02.SetActive(false);
                     biaoZhuT03.SetActive(true);
 
-                    if (panelContent.sprite != sprite03)
-                    {
-                        scrollBarValue.GetComponent<Scrollbar>().value = 1;
-                    }
                     panelContent.sprite = sprite03;
                     textName.text = "弧形弯材2";
                     panelContent.GetComponent<RectTransform>().sizeDelta = new Vector2(360, 783);
+                }
+                // Sets the scroll position to 1 each time another piece is picked, so holding
+                // the button does not undo scrolling.
+                if (panelContent.sprite != page)
+                {
+                    scrollBarValue.GetComponent<Scrollbar>().value = 1;
                 }
             }
         }
