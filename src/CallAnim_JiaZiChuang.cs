@@ -23,38 +23,38 @@ public class CallAnim_JiaZiChuang : MonoBehaviour
     string[] nameArray;                         //展示部件展示的名字数组
     void Start()
     {
-        int i = 0;
+        int animIndex = 0;
         // animName is sized from GetClipCount and filled by enumerating AnimationStates.
         // IsAnimPlaying indexes it with the same count.
         animName = new string[jiaZiChuang_Modle.GetComponent<Animation>().GetClipCount()];//动画片段名字的数量
         foreach (AnimationState anim in jiaZiChuang_Modle.GetComponent<Animation>()) //循环遍历动画名字
         {
-            animName[i++] = anim.name;
+            animName[animIndex++] = anim.name;
         }
 
-        for (int i1 = 0; i1 < jiaZiChuang_Modle.transform.childCount; i1++)
+        for (int i = 0; i < jiaZiChuang_Modle.transform.childCount; i++)
         {
             // By convention, a part's first child is its label. Parts without children have no
             // label and are skipped.
-            if (jiaZiChuang_Modle.transform.GetChild(i1).transform.childCount != 0) //动画动作没有之前把部件说明界面关闭
+            if (jiaZiChuang_Modle.transform.GetChild(i).transform.childCount != 0) //动画动作没有之前把部件说明界面关闭
             {
-                jiaZiChuang_Modle.transform.GetChild(i1).transform.GetChild(0).gameObject.SetActive(false);
+                jiaZiChuang_Modle.transform.GetChild(i).transform.GetChild(0).gameObject.SetActive(false);
             }
         }
 
-        for (int i1 = 0; i1 < jiaZiChuang_Modle_Show.transform.childCount; i1++)
+        for (int i = 0; i < jiaZiChuang_Modle_Show.transform.childCount; i++)
         {
-            if (jiaZiChuang_Modle_Show.transform.GetChild(i1).transform.childCount != 0) //动画动作没有之前把部件说明界面关闭
+            if (jiaZiChuang_Modle_Show.transform.GetChild(i).transform.childCount != 0) //动画动作没有之前把部件说明界面关闭
             {
-                jiaZiChuang_Modle_Show.transform.GetChild(i1).transform.GetChild(0).gameObject.SetActive(false);
+                jiaZiChuang_Modle_Show.transform.GetChild(i).transform.GetChild(0).gameObject.SetActive(false);
             }
         }
 
         //初始化部件展示摸个的名字
         nameArray = new string[jiaZiChuang_Modle.transform.childCount];
-        for (int i1 = 0; i1 < jiaZiChuang_Modle.transform.childCount; i1++)
+        for (int i = 0; i < jiaZiChuang_Modle.transform.childCount; i++)
         {
-            nameArray[i1] = jiaZiChuang_Modle.transform.GetChild(i1).gameObject.name;
+            nameArray[i] = jiaZiChuang_Modle.transform.GetChild(i).gameObject.name;
         }
     }
 

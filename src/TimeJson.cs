@@ -17,7 +17,7 @@ public class TimeJson : MonoBehaviour
     [SerializeField]
     private Animation target_Show;//宝肩梁拆分展示动画
     private string[] animName;//宝肩梁动画数组
-    private int j = 0;
+    private int animIndex = 0;
     TimeTable timeTable = new TimeTable();
     private float[] autoChaiTime = new float[2]; //自动拆时间数组
     private float[] manualChaiTime = new float[2]; //手动拆时间
@@ -30,11 +30,11 @@ public class TimeJson : MonoBehaviour
     {
         //初始化动画
         animName = new string[target.GetClipCount()]; //创建数组长度,数组的长度由动画的片段决定
-        // j is a field, so this fill only works for one Start call. The array length equals the
-        // clip count, so every slot is filled once.
+        // animIndex is a field, so this fill only works for one Start call. The array length equals
+        // the clip count, so every slot is filled once.
         foreach (AnimationState st in target)
         {
-            animName[j++] = st.name;
+            animName[animIndex++] = st.name;
         }
     }
 
